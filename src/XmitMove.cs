@@ -172,6 +172,11 @@ public class XmitMove : MonoBehaviour
         drone = null;
         //bring camera back to player and unlock the can from xmit drone
         cam.GetComponent<MoveCamera>().ClearXmitDrone();
+        //the sequence is over, so leave xmit mode; a player who died meanwhile stays dead
+        if(gameMode.mode == GameMode.GMode.Xmit)
+        {
+            gameMode.mode = GameMode.GMode.Normal;
+        }
 
         //for start delay
         hangComplete = false;
