@@ -65,11 +65,9 @@ public class PlayerStats : MonoBehaviour
         }
 
         //UI things
-        float currentHealthWidth = ((float)currentLives / (float)MaxLives);
-        healthFill.fillAmount = currentHealthWidth;
+        healthFill.fillAmount = (float)currentLives / MaxLives;
 
-        float currentEnergyWidth = ((float)currentEnergy / (float)maxEnergy);
-        energyFill.fillAmount = currentEnergyWidth;
+        energyFill.fillAmount = (float)currentEnergy / maxEnergy;
     }
 
     public void PlayerHit()
@@ -93,8 +91,8 @@ public class PlayerStats : MonoBehaviour
                 {
                     Destroy(baseModel);
                     Destroy(particleTrail);
-                    GameObject Die = Instantiate(deathParticle, transform);
-                    GameObject Die2 = Instantiate(deadModel, transform);
+                    Instantiate(deathParticle, transform);
+                    Instantiate(deadModel, transform);
 
                     deathEffectDone = true;
 
