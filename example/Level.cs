@@ -82,7 +82,7 @@ public static class Level
         player.RemoveEnergry();
         GameMode.instance.mode = GameMode.GMode.Xmit;
         Vector3 launchPosition = player.transform.position;
-        GameObject drone = Object.Instantiate(dronePrefab, launchPosition, new Quaternion(0, 0, 0, 1));
+        GameObject drone = Object.Instantiate(dronePrefab, launchPosition, Quaternion.identity);
         drone.GetComponent<XmitDrone>().SetLaunchPosition(launchPosition);
         drone.GetComponent<XmitDrone>().SetLaunchDistance(distance);
         xmitMove.SetDrone(drone);

@@ -64,7 +64,7 @@ public class XmitMovementInputReturn : MonoBehaviour
                                 Debug.Log("Mouse Click at location: (X:" + inputX + " Y:" + inputY + ")");
 
                                 //instant 
-                                GameObject tempPoint = Instantiate(pointPrefab, hit.point, new Quaternion(0, 0, 0, 1));
+                                GameObject tempPoint = Instantiate(pointPrefab, hit.point, Quaternion.identity);
 
                                 //hold in the holder
                                 tempPoint.transform.SetParent(xmitMovementPointHolder.transform);

@@ -39,9 +39,7 @@ namespace UnityEngine
     /// </summary>
     public struct Quaternion
     {
-        public Quaternion(float x, float y, float z, float w)
-        {
-        }
+        public static readonly Quaternion identity = new Quaternion();
     }
 
     public struct Ray
